@@ -9,7 +9,6 @@ using Zalvotia.Ics.Production.Components.Dtos;
 using Zalvotia.Ics.Production.Reports.Dtos;
 using Zalvotia.Ics.ProjectManagement.Projects;
 using Zalvotia.Ics.ProjectManagement.Projects.Dtos;
-using Zalvotia.Ics.PrefabricationYard.UnitProjects;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;

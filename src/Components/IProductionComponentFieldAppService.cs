@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+using Zalvotia.Ics.Production.Components.Dtos;
+using Volo.Abp.Application.Dtos;
+using Volo.Abp.Application.Services;
+
+namespace Zalvotia.Ics.Production.Components;
+
+public interface IProductionComponentFieldAppService : IApplicationService
+{
+    Task<ListResultDto<ProductionComponentFieldDto>> GetListAsync();
+}

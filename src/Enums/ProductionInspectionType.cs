@@ -1,0 +1,7 @@
+namespace Zalvotia.Ics.Production.Enums;
+
+public enum ProductionInspectionType
+{
+    InStorage = 1,
+    OutStorage = 2
+}

@@ -1,0 +1,8 @@
+namespace Zalvotia.Ics.Production.Infos.Dtos;
+
+public class UpdateProductionProcessesSettingDto
+{
+    public string Name { get; set; }
+
+    public int Sort { get; set; }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Zalvotia.Ics.Production.Reports.Dtos;
+
+public class ProjectCountListRequestDto
+{
+    public Guid? ProjectId { get; set; }
+}

@@ -1,0 +1,9 @@
+// Stand-in for an input DTO of the Zalvotia project-management module (not served here).
+using System;
+
+namespace Zalvotia.Ics.ProjectManagement.Parts.Dtos;
+
+public class GetAllStraddleTypeListInputDto
+{
+    public Guid? PartProjectId { get; set; }
+}
