@@ -447,7 +447,7 @@ namespace Zalvotia.Ics.Production.Reports
 
         /// <summary>
         /// Adds three sign-off rows. The middle row stays blank as a gap, and the labels are
-        /// written at fixed columns 0, 8 and 21.
+        /// written at columns 0, 8 and the last one.
         /// </summary>
         protected virtual void BuildSignatureRow(int cellCount)
         {
@@ -461,11 +461,11 @@ namespace Zalvotia.Ics.Production.Reports
             var row2 = this.CreateRow(rowIndex+2, cellCount);
             this.SetRowHeight(row2, 18);
 
-            this.SetRowCellValue(row, 21, L["StatementYearlyExcel:ZBRQ"]);
+            this.SetRowCellValue(row, cellCount - 1, L["StatementYearlyExcel:ZBRQ"]);
 
             this.SetRowCellValue(row2, 0, L["StatementYearlyExcel:ZBDW"]);
             this.SetRowCellValue(row2, 8, L["StatementYearlyExcel:SH"]);
-            this.SetRowCellValue(row2, 21, L["StatementYearlyExcel:SCJL"]);
+            this.SetRowCellValue(row2, cellCount - 1, L["StatementYearlyExcel:SCJL"]);
         }
         private void SetRowCellCountValue(IRow row, int column, int count)
         {
