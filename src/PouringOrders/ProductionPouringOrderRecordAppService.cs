@@ -28,7 +28,8 @@ public class ProductionPouringOrderRecordAppService : CrudAppService<ProductionP
     protected override async Task<IQueryable<ProductionPouringOrderRecord>> CreateFilteredQueryAsync(ProductionPouringOrderRecordGetListInput input)
     {
         var query = await Repository.GetQueryableAsync();
-        return query.Where(x => input.ComponentId == null || x.ComponentId == input.ComponentId);
+        return query.Where(x => input.ComponentId == null || x.ComponentId == input.ComponentId)
+            .OrderBy(x => x.StartTime).ThenBy(x => x.Id);
     }
 
     public async Task<PagedResultDto<ProductionComponentPouringOrderRecordDto>> GetComponentListAsync(ProductionPouringOrderRecordGetListInput input)

@@ -172,7 +172,7 @@ public class ProductionReportAppService : ProductionAppService, IProductionRepor
                         .Select(d => CountCompleted(done, input.StartDate.AddDays(d), input.StartDate.AddDays(d + 1)))
                         .ToList(),
                     TotalCompleted = done.Count,
-                    TotalCubicMeter = done.Count * g.First().CubicMeter
+                    TotalCubicMeter = done.Sum(x => x.CubicMeter)
                 };
             })
             .ToList();
@@ -202,7 +202,7 @@ public class ProductionReportAppService : ProductionAppService, IProductionRepor
                         .Select(n => CountCompleted(done, input.StartDate.AddMonths(n), input.StartDate.AddMonths(n + 1)))
                         .ToList(),
                     TotalCompleted = done.Count,
-                    TotalCubicMeter = done.Count * g.First().CubicMeter,
+                    TotalCubicMeter = done.Sum(x => x.CubicMeter),
                     AllCount = g.Count()
                 };
             })

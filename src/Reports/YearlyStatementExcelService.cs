@@ -225,17 +225,18 @@ namespace Zalvotia.Ics.Production.Reports
             };
 
             var row3Fields = new List<ExcelField>();
-            // Groups consecutive months of the same year under one year header, starting one month
-            // after StartDate. For example, a start in October makes the first group November and
-            // December (span 2), then a new group from January.
+            // Groups consecutive months of the same year under one year header, over the same
+            // months as the data columns: from StartDate while before EndDate. For example, a start
+            // in October makes the first group October to December (span 3), then a new group from
+            // January.
             DateTime dt = input.StartDate;
-            var firstDate = input.StartDate.AddMonths(1);
-            while (firstDate <= input.EndDate)
+            var firstDate = input.StartDate;
+            while (firstDate < input.EndDate)
             {
                 var yearBase = firstDate.Year;
 
                 var c = 1;
-                while (firstDate.AddMonths(c) <= input.EndDate)
+                while (firstDate.AddMonths(c) < input.EndDate)
                 {
                     dt =firstDate.AddMonths(c);
 
@@ -264,10 +265,10 @@ namespace Zalvotia.Ics.Production.Reports
             row1Fields.Add(new ExcelField() { Name = "StatementYearlyHJ", RowSpan = 3, ColSpan = 1 });
             row1Fields.Add(new ExcelField() { Name = "StatementYearlyAllCount", RowSpan = 3, ColSpan = 1 });
             dt = input.StartDate;
-            var first = input.StartDate.AddMonths(1);
+            var first = input.StartDate;
             // Row 3 labels each month column with its month number, in the same order as the year
             // groups.
-            while (first <= input.EndDate)
+            while (first < input.EndDate)
             {
                 row3Fields.Add(new ExcelField()
                 {

@@ -151,7 +151,7 @@ public class ComponentTests : IClassFixture<ProductionApiFactory>
     {
         var fields = await Items<ProductionComponentFieldDto>($"{Api}field");
         Assert.Equal(typeof(CreateProductionComponentDto).GetProperties().Select(x => x.Name), fields.Select(x => x.Name));
-        Assert.All(fields, x => Assert.IsType<string>(x.DisplayName));
+        Assert.Equal("构件编号", fields.Single(x => x.Name == "No").DisplayName);
 
         var (t, part) = ($"{Api}type-info", Guid.NewGuid());
         var info = await _api.PostAsync<Info>(t, new { partProjectId = part, straddleType = "S2" });

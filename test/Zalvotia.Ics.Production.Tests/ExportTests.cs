@@ -104,11 +104,15 @@ public class ExportTests : IClassFixture<ExportApiFactory>
     [Fact]
     public async Task YearlyStatement_builds_a_block_a_project_with_sums_and_signatures()
     {
-        var sheet = await SheetAsync($"yearly-statemnt?{Year}");
+        var sheet = await SheetAsync("yearly-statemnt?StartDate=2024-01-01&EndDate=2024-12-31");
         Assert.Equal(("预制梁年度生产统计表", "2024年", "Bridge"), (Text(sheet, 0, 0), Text(sheet, 2, 4), Text(sheet, 5, 0)));
+        Assert.Equal(("1", "3", "12"), (Text(sheet, 4, 4), Text(sheet, 4, 6), Text(sheet, 4, 15)));
         Assert.Equal(("20mB1", "1", "10.50"), (Text(sheet, 6, 1), Text(sheet, 6, 6), Text(sheet, 6, 17)));
         Assert.Equal(("合计", "SUM(E7:E8)"), (Text(sheet, 8, 1), sheet.GetRow(8).GetCell(4).CellFormula));
         Assert.Equal(("制表日期：", "生产经理："), (Text(sheet, 9, 19), Text(sheet, 11, 19)));
-        Assert.True(Merged(sheet, "A1:T1"));
+        Assert.True(Merged(sheet, "A1:T1") && Merged(sheet, "E3:P3") && Merged(sheet, "Q3:R3"));
+
+        var turn = await SheetAsync("yearly-statemnt?StartDate=2023-11-01&EndDate=2024-04-01");
+        Assert.Equal(("2023年", "2024年", "11", "3", "1"), (Text(turn, 2, 4), Text(turn, 2, 6), Text(turn, 4, 4), Text(turn, 4, 8), Text(turn, 6, 8)));
     }
 }

@@ -36,8 +36,8 @@ public class PouringOrderTests : IClassFixture<ProductionApiFactory>
     {
         var component = new ProductionComponent { No = "B-01", StraddleType = "30m", BeamOrder = "1" };
         await AddAsync(component);
-        var older = await PourAsync(component.Id, 2);
         var record = await PourAsync(component.Id, 3);
+        var older = await PourAsync(component.Id, 2);
         await PourAsync(Guid.NewGuid(), 4);
         await _api.PutAsync<ProductionPouringOrderRecordDto>($"{Records}/{older.Id}", new { startTime = new DateTime(2024, 5, 1), concreteGrade = "C55" });
         Assert.Equal("C55", (await _api.GetAsync<ProductionPouringOrderRecordDto>($"{Records}/{older.Id}")).ConcreteGrade);
@@ -51,7 +51,7 @@ public class PouringOrderTests : IClassFixture<ProductionApiFactory>
 
         var page = await _api.GetAsync<PagedResultDto<ProductionComponentPouringOrderRecordDto>>($"{Records}/component?ComponentId={component.Id}&MaxResultCount=1");
         Assert.Equal(2, page.TotalCount);
-        Assert.Equal("B-01 30m 1", page.Items.Select(x => $"{x.No} {x.StraddleType} {x.BeamOrder}").Single());
+        Assert.Equal($"{older.Id} B-01 30m 1", page.Items.Select(x => $"{x.Id} {x.No} {x.StraddleType} {x.BeamOrder}").Single());
         await _api.DeleteAsync($"{Records}/{older.Id}");
         var list = await _api.GetAsync<PagedResultDto<ProductionPouringOrderRecordDto>>($"{Records}?ComponentId={component.Id}");
         Assert.Equal(record.Id, list.Items.Single().Id);

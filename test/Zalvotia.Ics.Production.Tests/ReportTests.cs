@@ -37,7 +37,7 @@ public class ReportApiFactory : ProductionApiFactory
         var c2 = Beam("C2", new DateTime(2024, 3, 5), P2, new DateTime(2024, 3, 1));
         c2.MonthlyPlanTime = new DateTime(2024, 3, 1);
         var c4 = Beam("C4", new DateTime(2024, 1, 15), null, new DateTime(2024, 4, 1));
-        c4.MonthlyPlanTime = new DateTime(2024, 4, 1);
+        (c4.MonthlyPlanTime, c4.CubicMeter) = (new DateTime(2024, 4, 1), 20);
         using var scope = Services.CreateScope();
         var db = scope.ServiceProvider.GetRequiredService<ProductionDbContext>();
         db.AddRange(Beam("C1", new DateTime(2024, 2, 10), P1, new DateTime(2024, 2, 20)), c2, Current, c4, avenue);
@@ -87,7 +87,7 @@ public class ReportTests : IClassFixture<ReportApiFactory>
         var progress = (await _api.GetAsync<ListResultDto<ProjectProgressDto>>($"{Reports}/project-progress")).Items;
         Assert.Equal(new[] { "Avenue 1/1 100", "Bridge 3/4 75" }, progress.Select(x => $"{x.ProjectName} {x.CompletedCount}/{x.AllCount} {x.Progress}"));
         var total = await _api.GetAsync<GetTotlaCountDto>($"{Reports}/total-count");
-        Assert.Equal((5, 4, 50.0), (total.AllCount, total.CompletedCount, total.CompletedCubicMeter));
+        Assert.Equal((5, 4, 60.0), (total.AllCount, total.CompletedCount, total.CompletedCubicMeter));
     }
 
     [Fact]
@@ -116,6 +116,6 @@ public class ReportTests : IClassFixture<ReportApiFactory>
 
         var year = Assert.Single(await _api.GetAsync<List<ProductionReportYearlyStatementDto>>(url + "StartDate=2024-01-01&EndDate=2025-01-01"));
         Assert.Equal(new[] { 0, 1, 1, 1, 0, 0, 0, 0, 0, 0, 0, 0 }, year.CompletedList);
-        Assert.Equal((0, 3), (year.LastCount, year.TotalCompleted));
+        Assert.Equal((0, 3, 40.0), (year.LastCount, year.TotalCompleted, year.TotalCubicMeter));
     }
 }
