@@ -131,7 +131,7 @@ public class ProductionPouringOrderRecordController :ProductionController, IProd
     /// <param name="input"></param>
     /// <returns></returns>
     [Route("quality-check")]
-    [HttpGet]
+    [HttpPost]
     public Task<ProductionPouringOrderRecordDto> CheckAsync(Guid id, ProductionPouringOrderRecordQualityCheckInputDto input)
     {
         return _service.CheckAsync(id, input);

@@ -539,7 +539,7 @@ public class ProductionReportExportController : ProductionController
                 }
                 return c switch
                 {
-                    0 => r,
+                    0 => r + 1,
                     1 => item.StraddleType + item.BeamOrder,
                     2 => item.CubicMeter,
                     3 => item.LastCount,
@@ -577,7 +577,7 @@ public class ProductionReportExportController : ProductionController
         {
             workBook.Write(ms, false);
             ms.Seek(0, SeekOrigin.Begin);
-            dataBytes = ms.GetBuffer();
+            dataBytes = ms.ToArray();
             ms.Close();
         }
         workBook.Close();

@@ -44,7 +44,7 @@ public class PouringOrderTests : IClassFixture<ProductionApiFactory>
         Assert.Equal(record.Id, (await _api.GetAsync<ProductionPouringOrderRecordDto>($"{Records}/by-component-id?componentId={component.Id}")).Id);
 
         await _api.PostAsync<ProductionPouringOrderRecordDto>($"{Records}/security-check?id={record.Id}", new { isPassed = true, remark = "ok" });
-        var checkedRecord = await _api.GetAsync<ProductionPouringOrderRecordDto>($"{Records}/quality-check?id={record.Id}&IsPassed=false&Remark=voids");
+        var checkedRecord = await _api.PostAsync<ProductionPouringOrderRecordDto>($"{Records}/quality-check?id={record.Id}", new { isPassed = false, remark = "voids" });
         Assert.Equal((true, false), (checkedRecord.SecurityCheckPassed, checkedRecord.QualityCheckPassed));
         var checks = await _api.GetAsync<ListResultDto<ProductionPouringOrderCheckRecordDto>>($"{Records}/check-record-list?id={record.Id}");
         Assert.Equal(new[] { "Security:ok", "Quality:voids" }, checks.Items.Select(x => $"{x.Type}:{x.Remark}"));
