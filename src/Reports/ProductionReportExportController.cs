@@ -88,7 +88,6 @@ public class ProductionReportExportController : ProductionController
                     // Rows 0 and 1 hold the title and column headers, so list item i lands on
                     // sheet row i + 2.
                     int rowIndex = i + 2;
-                    IRow row = sheet.GetRow(rowIndex);
                     var item = list[i];
                     // Merging depends on the list arriving grouped by project, then unit project,
                     // then part project. Only consecutive rows with equal ids are merged, and a
@@ -285,7 +284,7 @@ public class ProductionReportExportController : ProductionController
         //分段获取数据,每次100条
         input.MaxResultCount = 100;
         input.SkipCount = 0;
-        var tmp = new List<ProductionComponentDto>();
+        var components = new List<ProductionComponentDto>();
         PagedResultDto<ProductionComponentDto> queryData;
         do
         {
@@ -294,7 +293,7 @@ public class ProductionReportExportController : ProductionController
             {
                 break;
             }
-            tmp.AddRange(queryData.Items);
+            components.AddRange(queryData.Items);
             // The step must equal MaxResultCount, or rows would be skipped or repeated between
             // pages.
             input.SkipCount += input.MaxResultCount;
@@ -320,10 +319,10 @@ public class ProductionReportExportController : ProductionController
         var dataBytes = await ExcelHelper.GetExportDataAsync(
             moduleName,
             columns,
-            tmp.Count,
+            components.Count,
             (r, c) =>
             {
-                var item = tmp[r];
+                var item = components[r];
                 return c switch
                 {
                     0 => item.No,
@@ -570,7 +569,7 @@ public class ProductionReportExportController : ProductionController
             await excelService.BuildOneAsync(unitProject, input);
         }
         // The freeze pane is applied once, after all sections exist.
-        excelService!.CreateFreezePane();
+        excelService.CreateFreezePane();
         var workBook = excelService.GetWorkbook();
         byte[] dataBytes;
         using (MemoryStream ms = new MemoryStream())
