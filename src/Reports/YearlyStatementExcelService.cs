@@ -264,7 +264,6 @@ namespace Zalvotia.Ics.Production.Reports
             row1Fields.Add(new ExcelField() { Name = "StatementYearlyWCGCL", RowSpan = 1, ColSpan = 2, });
             row1Fields.Add(new ExcelField() { Name = "StatementYearlyHJ", RowSpan = 3, ColSpan = 1 });
             row1Fields.Add(new ExcelField() { Name = "StatementYearlyAllCount", RowSpan = 3, ColSpan = 1 });
-            dt = input.StartDate;
             var first = input.StartDate;
             // Row 3 labels each month column with its month number, in the same order as the year
             // groups.
@@ -404,7 +403,7 @@ namespace Zalvotia.Ics.Production.Reports
 
             this.SetRowCellValue(row, 0, index);
             this.SetRowCellValue(row, 1, data.StraddleType + data.BeamOrder);
-            this.SetRowCellValue(row, 2, (double)data.CubicMeter);
+            this.SetRowCellValue(row, 2, data.CubicMeter);
             this.SetRowCellValue(row, 3, data.LastCount);
 
             for (int c = 0; c < data.CompletedList.Count; c++)
@@ -415,7 +414,7 @@ namespace Zalvotia.Ics.Production.Reports
             // The trailing columns are placed after CompletedList. If its length differs from the
             // month count, they shift away from their headers.
             this.SetRowCellValue(row, 3+(data.CompletedList.Count) + 1, data.TotalCompleted);
-            this.SetRowCellValue(row, 3+(data.CompletedList.Count ) + 2, (double)data.TotalCubicMeter);
+            this.SetRowCellValue(row, 3+(data.CompletedList.Count ) + 2, data.TotalCubicMeter);
             // The total column is computed here as LastCount + TotalCompleted, not read from the
             // data.
             this.SetRowCellValue(row, 3+data.CompletedList.Count  + 3, data.LastCount + data.TotalCompleted);
@@ -442,7 +441,7 @@ namespace Zalvotia.Ics.Production.Reports
                 // Formula rows are 1-based. For example, with data at 0-based rows 6 to 8
                 // (dataCount 3), the sum row is at 9, giving SUM(E7:E9). LastRowNum already equals
                 // rowIndex here.
-                row.GetCell(i).SetCellFormula($"SUM({NPOI.SS.Util.CellReference.ConvertNumToColString(i)}{rowIndex - (dataCount-1)}:{NPOI.SS.Util.CellReference.ConvertNumToColString(i)}{_sheet.LastRowNum})");
+                row.GetCell(i).SetCellFormula($"SUM({CellReference.ConvertNumToColString(i)}{rowIndex - (dataCount-1)}:{CellReference.ConvertNumToColString(i)}{_sheet.LastRowNum})");
             }
         }
 
