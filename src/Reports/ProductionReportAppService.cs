@@ -124,7 +124,7 @@ public class ProductionReportAppService : ProductionAppService, IProductionRepor
                 StraddleType = g.Key.StraddleType,
                 BeamOrder = g.Key.BeamOrder,
                 PlanCount = g.Count(x => x.MonthlyPlanTime >= input.StartDate && x.MonthlyPlanTime < input.EndDate),
-                CompletedCount = CountCompleted(g, input.StartDate, input.EndDate)
+                CompletedCount = Completed(g, input.StartDate, input.EndDate).Count()
             })
             .ToList();
     }
@@ -142,9 +142,9 @@ public class ProductionReportAppService : ProductionAppService, IProductionRepor
                 BeamOrder = g.Key.BeamOrder,
                 CubicMeter = g.First().CubicMeter,
                 TotelCount = g.Count(),
-                LastCount = CountCompleted(g, DateTime.MinValue, input.StartDate),
+                LastCount = Completed(g, DateTime.MinValue, input.StartDate).Count(),
                 NowCount = g.Count(x => x.PlanTime >= input.StartDate && x.PlanTime < input.EndDate),
-                NowCompleteCount = CountCompleted(g, input.StartDate, input.EndDate)
+                NowCompleteCount = Completed(g, input.StartDate, input.EndDate).Count()
             })
             .ToList();
     }
@@ -158,7 +158,7 @@ public class ProductionReportAppService : ProductionAppService, IProductionRepor
             .OrderBy(g => g.Key)
             .Select(g =>
             {
-                var done = g.Where(x => x.InStorageTime >= input.StartDate && x.InStorageTime < input.EndDate).ToList();
+                var done = Completed(g, input.StartDate, input.EndDate).ToList();
                 return new ProductionReportMonthlyStatementDto
                 {
                     ProjectId = g.Key.ProjectId,
@@ -169,7 +169,7 @@ public class ProductionReportAppService : ProductionAppService, IProductionRepor
                     BeamOrder = g.Key.BeamOrder,
                     CubicMeter = g.First().CubicMeter,
                     CompletedList = Enumerable.Range(0, days)
-                        .Select(d => CountCompleted(done, input.StartDate.AddDays(d), input.StartDate.AddDays(d + 1)))
+                        .Select(d => Completed(done, input.StartDate.AddDays(d), input.StartDate.AddDays(d + 1)).Count())
                         .ToList(),
                     TotalCompleted = done.Count,
                     TotalCubicMeter = done.Sum(x => x.CubicMeter)
@@ -191,15 +191,15 @@ public class ProductionReportAppService : ProductionAppService, IProductionRepor
             .OrderBy(g => g.Key)
             .Select(g =>
             {
-                var done = g.Where(x => x.InStorageTime >= input.StartDate && x.InStorageTime < input.EndDate).ToList();
+                var done = Completed(g, input.StartDate, input.EndDate).ToList();
                 return new ProductionReportYearlyStatementDto
                 {
                     StraddleType = g.Key.StraddleType,
                     BeamOrder = g.Key.BeamOrder,
                     CubicMeter = g.First().CubicMeter,
-                    LastCount = CountCompleted(g, DateTime.MinValue, input.StartDate),
+                    LastCount = Completed(g, DateTime.MinValue, input.StartDate).Count(),
                     CompletedList = Enumerable.Range(0, months)
-                        .Select(n => CountCompleted(done, input.StartDate.AddMonths(n), input.StartDate.AddMonths(n + 1)))
+                        .Select(n => Completed(done, input.StartDate.AddMonths(n), input.StartDate.AddMonths(n + 1)).Count())
                         .ToList(),
                     TotalCompleted = done.Count,
                     TotalCubicMeter = done.Sum(x => x.CubicMeter),
@@ -240,8 +240,8 @@ public class ProductionReportAppService : ProductionAppService, IProductionRepor
             .ToList());
     }
 
-    private static int CountCompleted(IEnumerable<ProductionComponent> list, DateTime from, DateTime to)
+    private static IEnumerable<ProductionComponent> Completed(IEnumerable<ProductionComponent> list, DateTime from, DateTime to)
     {
-        return list.Count(x => x.InStorageTime >= from && x.InStorageTime < to);
+        return list.Where(x => x.InStorageTime >= from && x.InStorageTime < to);
     }
 }
